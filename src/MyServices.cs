@@ -98,7 +98,46 @@ namespace Activation
 				}
 			}
 			
-			
+			/// <summary>
+			/// Returns the given form unless it is null or disposed; otherwise it makes a new T.
+			/// A form type that is created again while this thread is still creating it throws.
+			/// </summary>
+			[DebuggerHidden]
+			private static T CreateInstance<T>(T instance) where T : Form, new()
+			{
+				if (instance != null && !instance.IsDisposed)
+				{
+					return instance;
+				}
+				if (formsBeingCreated == null)
+				{
+					formsBeingCreated = new Hashtable();
+				}
+				else if (formsBeingCreated.ContainsKey(typeof(T)))
+				{
+					throw new InvalidOperationException("The form " + typeof(T).Name + " is already being created.");
+				}
+				formsBeingCreated.Add(typeof(T), null);
+				InnerErrorHolder<T> holder = new InnerErrorHolder<T>();
+				try
+				{
+					return System.Activator.CreateInstance<T>();
+				}
+				catch (TargetInvocationException error)
+				{
+					holder.InnerError = error;
+					if (holder.HasInnerException())
+					{
+						throw new InvalidOperationException(error.InnerException.Message, error.InnerException);
+					}
+					throw;
+				}
+				finally
+				{
+					formsBeingCreated.Remove(typeof(T));
+				}
+			}
+
 			/// <summary>
 			/// This disposes the form first, then clears the caller's field through ref, so the
 			/// next Get call builds a fresh form instead of returning a disposed one.

@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace Activation
+{
+	public class SplashScreen : Form
+	{
+	}
+}

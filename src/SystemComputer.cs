@@ -1,0 +1,11 @@
+using Microsoft.VisualBasic.Devices;
+
+namespace Activation
+{
+	/// <summary>
+	/// The computer service that MyServices.Computer hands out.
+	/// </summary>
+	internal class SystemComputer : Computer
+	{
+	}
+}
