@@ -52,6 +52,8 @@ namespace Activation
 		{
 			MyServices.Forms.GetHelpForm().Show();
 			MyServices.Forms.GetHelpForm().Update();
+			// Under Mono the dialog reaches the screen only once its pending messages are handled.
+			System.Windows.Forms.Application.DoEvents();
 			try
 			{
 				Thread.Sleep(2000);
