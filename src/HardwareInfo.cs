@@ -48,7 +48,7 @@ namespace Activation
 			try
 			{
 				string found = QueryWmi(wmiClass, property);
-				if (!string.IsNullOrEmpty(found))
+				if (found != null)
 				{
 					value = found;
 				}
@@ -64,10 +64,10 @@ namespace Activation
 			{
 				foreach (ManagementBaseObject item in searcher.Get())
 				{
-					object found = item[property];
-					if (found != null && found.ToString().Trim().Length > 0)
+					string found = Convert.ToString(item[property]).Trim();
+					if (found.Length > 0)
 					{
-						return found.ToString().Trim();
+						return found;
 					}
 				}
 			}

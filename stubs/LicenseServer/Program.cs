@@ -40,14 +40,14 @@ internal static class Program
 
 	private static string Refuse(string body)
 	{
-		JsonElement request;
+		// A body that is not JSON leaves the element undefined, and is refused below as any other.
+		JsonElement request = default;
 		try
 		{
 			request = JsonDocument.Parse(body).RootElement;
 		}
 		catch (JsonException)
 		{
-			return "The request is not a key validation request.";
 		}
 		if (request.ValueKind != JsonValueKind.Object
 			|| request.EnumerateObject().Any(field => !RequestFields.Contains(field.Name))
