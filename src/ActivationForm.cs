@@ -563,7 +563,7 @@ namespace Activation
                 responseText = ValidateKey();
                 GetTxtEmail().Invoke(new MethodInvoker(() =>
                 {
-                    new ValueFactory<object>(() =>
+                    new Func<object>(() =>
                     {
                         GetPanelOtp().Visible = false;
                         GetBtnActivation().Enabled = true;

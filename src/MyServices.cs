@@ -368,7 +368,7 @@ namespace Activation
 
 
 		// Fields
-		private static readonly ThreadInstance<SystemComputer> computerInstance = new ThreadInstance<SystemComputer>();
+		private static readonly ThreadInstance<Computer> computerInstance = new ThreadInstance<Computer>();
 		/// <summary>
 		/// Each service below is resolved through ThreadInstance, so My.Application, My.Forms and
 		/// the rest are separate objects per thread.
@@ -385,7 +385,7 @@ namespace Activation
 
 		// Properties
 		[HelpKeyword("My.Computer")]
-		internal static SystemComputer Computer
+		internal static Computer Computer
 		{
 			[DebuggerHidden]
 			get { return computerInstance.GetInstance(); }
