@@ -9,17 +9,15 @@ namespace Activation
 	/// </summary>
 	internal static class AppConfig
 	{
-		internal static string string_4 = ConfigurationManager.AppSettings["string_4"];
+		internal static string ServerAddress = ConfigurationManager.AppSettings["ServerAddress"];
 
-		internal static string string_3 = ConfigurationManager.AppSettings["string_3"];
+		internal static string RequestHeaderValue = ConfigurationManager.AppSettings["RequestHeaderValue"];
 
 		internal static string ProductCode = ConfigurationManager.AppSettings["ProductCode"];
 
 		internal static string WebsiteUrl = ConfigurationManager.AppSettings["WebsiteUrl"];
 
-		internal static string string_9 = Application.CompanyName;
-
-		internal static string string_13 = Application.ProductName;
+		internal static string CompanyName = Application.CompanyName;
 
 		internal static string ProductName = Application.ProductName;
 

@@ -18,10 +18,10 @@ namespace Activation
 				}
 				else
 				{
-					obj = registryKey.OpenSubKey(AppConfig.string_9, true);
+					obj = registryKey.OpenSubKey(AppConfig.CompanyName, true);
 					if (obj == null)
 					{
-						obj = registryKey.CreateSubKey(AppConfig.string_9);
+						obj = registryKey.CreateSubKey(AppConfig.CompanyName);
 					}
 					if (obj == null)
 					{
@@ -30,10 +30,10 @@ namespace Activation
 					else
 					{
 						registryKey = (RegistryKey)obj;
-						obj = registryKey.OpenSubKey(AppConfig.string_13, true);
+						obj = registryKey.OpenSubKey(AppConfig.ProductName, true);
 						if (obj == null)
 						{
-							obj = registryKey.CreateSubKey(AppConfig.string_13);
+							obj = registryKey.CreateSubKey(AppConfig.ProductName);
 						}
 						if (obj == null)
 						{

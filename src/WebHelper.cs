@@ -16,9 +16,9 @@ namespace Activation
 			{
 				using (WebClient webClient = new WebClient())
 				{
-					webClient.BaseAddress = StringTable.GetString1065() + AppConfig.string_4 + StringTable.GetString1066();
+					webClient.BaseAddress = StringTable.GetString1065() + AppConfig.ServerAddress + StringTable.GetString1066();
 					webClient.Headers.Add(StringTable.GetString1067(), StringTable.GetString1068());
-					webClient.Headers.Add(StringTable.GetString1069(), AppConfig.string_3);
+					webClient.Headers.Add(StringTable.GetString1069(), AppConfig.RequestHeaderValue);
 					webClient.Headers[HttpRequestHeader.ContentType] = StringTable.GetString1070();
 					string value = JsonConvert.SerializeObject(RuntimeHelpers.GetObjectValue(payload));
 					string str = webClient.UploadString(url, value);

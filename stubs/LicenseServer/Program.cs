@@ -1,7 +1,8 @@
 // Stand-in for the licence server, which cannot be had here. It listens on 127.0.0.1 at the port
-// that the program's App.config names in string_4, reads each posted body as a key validation
-// request (Email, KeyCode, HddID, MacID, ProcID, ProductCode) and always refuses it: HTTP 200
-// with {"Status": ..., "Data": reason}. It never reports success and repeats no field it was sent.
+// that the program's App.config names in ServerAddress, reads each posted body as a key
+// validation request (Email, KeyCode, HddID, MacID, ProcID, ProductCode) and always refuses it:
+// HTTP 200 with {"Status": ..., "Data": reason}. It never reports success and repeats no field
+// it was sent.
 using System;
 using System.IO;
 using System.Linq;
@@ -18,7 +19,7 @@ internal static class Program
 	{
 		string config = Path.Combine(AppContext.BaseDirectory, "Activation.config");
 		string address = XDocument.Load(config).Descendants("add")
-			.First(setting => (string)setting.Attribute("key") == "string_4").Attribute("value").Value;
+			.First(setting => (string)setting.Attribute("key") == "ServerAddress").Attribute("value").Value;
 		string port = address.Substring(address.LastIndexOf(':') + 1);
 		HttpListener listener = new HttpListener();
 		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");

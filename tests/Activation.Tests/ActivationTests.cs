@@ -61,7 +61,7 @@ namespace Activation.Tests
             {
                 using (HttpListener server = new HttpListener())
                 {
-                    server.Prefixes.Add(StringTable.GetString1065() + AppConfig.string_4 + StringTable.GetString1066());
+                    server.Prefixes.Add(StringTable.GetString1065() + AppConfig.ServerAddress + StringTable.GetString1066());
                     server.Start();
                     Task<HttpListenerContext> posted = server.GetContextAsync();
                     ActivationForm form = MyServices.Forms.GetAboutForm();
@@ -75,7 +75,7 @@ namespace Activation.Tests
                     HttpListenerRequest request = posted.Result.Request;
                     Assert.Equal("/" + StringTable.GetString67(), request.Url.AbsolutePath);
                     Assert.Equal(StringTable.GetString1068(), request.Headers[StringTable.GetString1067()]);
-                    Assert.Equal(AppConfig.string_3, request.Headers[StringTable.GetString1069()]);
+                    Assert.Equal(AppConfig.RequestHeaderValue, request.Headers[StringTable.GetString1069()]);
                     JObject body = JObject.Parse(new StreamReader(request.InputStream).ReadToEnd());
                     Assert.Equal("KEY-1234", (string)body["KeyCode"]);
                     Assert.Equal("user@example.test", (string)body["Email"]);

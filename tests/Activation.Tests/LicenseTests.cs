@@ -47,7 +47,7 @@ namespace Activation.Tests
             {
                 Assert.Null(RegistryHelper.OpenRegistryKey());
                 Registry.CurrentUser.CreateSubKey(StringTable.GetString1081()).Close();
-                string product = "HKEY_CURRENT_USER\\" + StringTable.GetString1081() + "\\" + AppConfig.string_9 + "\\" + AppConfig.string_13;
+                string product = "HKEY_CURRENT_USER\\" + StringTable.GetString1081() + "\\" + AppConfig.CompanyName + "\\" + AppConfig.ProductName;
                 for (int call = 0; call < 2; call++)
                 {
                     using (RegistryKey key = RegistryHelper.OpenRegistryKey())

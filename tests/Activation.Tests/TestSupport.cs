@@ -60,7 +60,7 @@ namespace Activation.Tests
 
         internal static string RegistrationPath()
         {
-            return StringTable.GetString1081() + "\\" + AppConfig.string_9 + "\\" + AppConfig.string_13 + "\\" + StringTable.GetString62();
+            return StringTable.GetString1081() + "\\" + AppConfig.CompanyName + "\\" + AppConfig.ProductName + "\\" + StringTable.GetString62();
         }
 
         internal static void SaveRegistration(string name, string email)
