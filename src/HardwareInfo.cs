@@ -10,18 +10,18 @@ namespace Activation
 	/// </summary>
 	internal class HardwareInfo
 	{
-		internal void method_0(ref string cpuId, ref string biosSerial)
+		internal void ReadCpuAndBiosIds(ref string cpuId, ref string biosSerial)
 		{
 			ReadWmi("Win32_Processor", "ProcessorId", ref cpuId);
 			ReadWmi("Win32_BIOS", "SerialNumber", ref biosSerial);
 		}
 
-		internal void method_8(ref string diskSerial)
+		internal void ReadDiskSerial(ref string diskSerial)
 		{
 			ReadWmi("Win32_DiskDrive", "SerialNumber", ref diskSerial);
 		}
 
-		internal void method_9(ref string macAddress)
+		internal void ReadMacAddress(ref string macAddress)
 		{
 			try
 			{

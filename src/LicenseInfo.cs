@@ -16,9 +16,9 @@ namespace Activation
 			this.defaultId = StringTable.GetString1076();
 			this.licenseCode = licenseCode;
 			HardwareInfo hardware = new HardwareInfo();
-			hardware.method_0(ref this.cpuId, ref this.biosSerial);
-			hardware.method_8(ref this.diskSerial);
-			hardware.method_9(ref this.macAddress);
+			hardware.ReadCpuAndBiosIds(ref this.cpuId, ref this.biosSerial);
+			hardware.ReadDiskSerial(ref this.diskSerial);
+			hardware.ReadMacAddress(ref this.macAddress);
 			hardware = null;
 		}
 
