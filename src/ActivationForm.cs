@@ -20,7 +20,7 @@ namespace Activation
 
         private Button _btnActivation;
 
-        private Panel _panel1;
+        private Panel _separatorPanel;
 
         private Label _actIdLabel;
 
@@ -34,19 +34,19 @@ namespace Activation
 
         private TextBox _txtName;
 
-        private TabPage _tabPage2;
+        private TabPage _activationTabPage;
 
-        private Panel _panelOtp;
+        private Panel _waitPanel;
 
-        private Label _label6;
+        private Label _waitLabel;
 
-        private Label _label8;
+        private Label _waitImageLabel;
 
-        private TextBox _textBox1;
+        private TextBox _machineIdTextBox;
 
-        private TabControl _tabControl1;
+        private TabControl _tabControl;
 
-        private LinkLabel _linkLabel1;
+        private LinkLabel _websiteLinkLabel;
 
         private string _responseText;
 
@@ -78,23 +78,23 @@ namespace Activation
         {
             ComponentResourceManager resourceManager = new ComponentResourceManager(typeof(ActivationForm));
             SetBtnActivation(new Button());
-            SetPanel1(new Panel());
+            SetSeparatorPanel(new Panel());
             SetActIdLabel(new Label());
             SetEmailLabel(new Label());
             SetNameLabel(new Label());
             SetActivationCodeTextBox(new TextBox());
             SetTxtEmail(new TextBox());
             SetTxtName(new TextBox());
-            SetTabPage2(new TabPage());
-            SetPanelOtp(new Panel());
-            SetLabel6(new Label());
-            SetLabel8(new Label());
-            SetTextBox1(new TextBox());
-            SetTabControl1(new TabControl());
-            SetLinkLabel1(new LinkLabel());
-            GetTabPage2().SuspendLayout();
-            GetPanelOtp().SuspendLayout();
-            GetTabControl1().SuspendLayout();
+            SetActivationTabPage(new TabPage());
+            SetWaitPanel(new Panel());
+            SetWaitLabel(new Label());
+            SetWaitImageLabel(new Label());
+            SetMachineIdTextBox(new TextBox());
+            SetTabControl(new TabControl());
+            SetWebsiteLinkLabel(new LinkLabel());
+            GetActivationTabPage().SuspendLayout();
+            GetWaitPanel().SuspendLayout();
+            GetTabControl().SuspendLayout();
             SuspendLayout();
             GetBtnActivation().Font = new Font(GetString5(), 9f, FontStyle.Bold);
             GetBtnActivation().ForeColor = Color.SteelBlue;
@@ -106,12 +106,12 @@ namespace Activation
             GetBtnActivation().TabIndex = 2;
             GetBtnActivation().Text = GetString39();
             GetBtnActivation().UseVisualStyleBackColor = true;
-            GetPanel1().BackColor = Color.Firebrick;
-            GetPanel1().Location = new Point(13, 143);
-            GetPanel1().Margin = new Padding(3, 4, 3, 4);
-            GetPanel1().Name = GetString40();
-            GetPanel1().Size = new Size(595, 1);
-            GetPanel1().TabIndex = 30;
+            GetSeparatorPanel().BackColor = Color.Firebrick;
+            GetSeparatorPanel().Location = new Point(13, 143);
+            GetSeparatorPanel().Margin = new Padding(3, 4, 3, 4);
+            GetSeparatorPanel().Name = GetString40();
+            GetSeparatorPanel().Size = new Size(595, 1);
+            GetSeparatorPanel().TabIndex = 30;
             GetActIdLabel().AutoSize = true;
             GetActIdLabel().Font = new Font(GetString5(), 8.25f, FontStyle.Bold);
             GetActIdLabel().ForeColor = Color.FromArgb(64, 64, 64);
@@ -160,83 +160,83 @@ namespace Activation
             GetTxtName().Name = GetString49();
             GetTxtName().Size = new Size(268, 24);
             GetTxtName().TabIndex = 0;
-            GetTabPage2().Controls.Add(GetPanelOtp());
-            GetTabPage2().Controls.Add(GetBtnActivation());
-            GetTabPage2().Controls.Add(GetPanel1());
-            GetTabPage2().Controls.Add(GetActIdLabel());
-            GetTabPage2().Controls.Add(GetEmailLabel());
-            GetTabPage2().Controls.Add(GetNameLabel());
-            GetTabPage2().Controls.Add(GetActivationCodeTextBox());
-            GetTabPage2().Controls.Add(GetTxtEmail());
-            GetTabPage2().Controls.Add(GetTxtName());
-            GetTabPage2().Location = new Point(4, 25);
-            GetTabPage2().Margin = new Padding(3, 4, 3, 4);
-            GetTabPage2().Name = GetString50();
-            GetTabPage2().Padding = new Padding(3, 4, 3, 4);
-            GetTabPage2().Size = new Size(624, 276);
-            GetTabPage2().TabIndex = 1;
-            GetTabPage2().Text = GetString51();
-            GetTabPage2().UseVisualStyleBackColor = true;
-            GetPanelOtp().BorderStyle = BorderStyle.FixedSingle;
-            GetPanelOtp().Controls.Add(GetLabel6());
-            GetPanelOtp().Controls.Add(GetLabel8());
-            GetPanelOtp().Location = new Point(211, 97);
-            GetPanelOtp().Margin = new Padding(3, 4, 3, 4);
-            GetPanelOtp().Name = GetString52();
-            GetPanelOtp().Size = new Size(200, 63);
-            GetPanelOtp().TabIndex = 81;
-            GetPanelOtp().Visible = false;
-            GetLabel6().AutoSize = true;
-            GetLabel6().BackColor = Color.Transparent;
-            GetLabel6().Font = new Font(GetString5(), 8.25f);
-            GetLabel6().ForeColor = Color.Black;
-            GetLabel6().ImeMode = ImeMode.NoControl;
-            GetLabel6().Location = new Point(57, 23);
-            GetLabel6().Margin = new Padding(2, 0, 2, 0);
-            GetLabel6().Name = GetString53();
-            GetLabel6().Size = new Size(94, 17);
-            GetLabel6().TabIndex = 60;
-            GetLabel6().Text = GetString54();
-            GetLabel8().BackColor = Color.White;
-            GetLabel8().BorderStyle = BorderStyle.FixedSingle;
-            GetLabel8().Image = (Image)resourceManager.GetObject(GetString55());
-            GetLabel8().ImeMode = ImeMode.NoControl;
-            GetLabel8().Location = new Point(3, 4);
-            GetLabel8().Margin = new Padding(3, 5, 3, 5);
-            GetLabel8().Name = GetString10();
-            GetLabel8().Size = new Size(45, 51);
-            GetLabel8().TabIndex = 59;
-            GetTextBox1().BorderStyle = BorderStyle.None;
-            GetTextBox1().Enabled = false;
-            GetTextBox1().Font = new Font(GetString1(), 9.75f, FontStyle.Bold);
-            GetTextBox1().Location = new Point(417, 15);
-            GetTextBox1().Margin = new Padding(3, 4, 3, 4);
-            GetTextBox1().Name = GetString56();
-            GetTextBox1().Size = new Size(223, 22);
-            GetTextBox1().TabIndex = 86;
-            GetTextBox1().TextAlign = HorizontalAlignment.Right;
-            GetTabControl1().Controls.Add(GetTabPage2());
-            GetTabControl1().Location = new Point(12, 13);
-            GetTabControl1().Margin = new Padding(3, 4, 3, 4);
-            GetTabControl1().Name = GetString57();
-            GetTabControl1().SelectedIndex = 0;
-            GetTabControl1().Size = new Size(632, 305);
-            GetTabControl1().TabIndex = 84;
-            GetTabControl1().TabStop = false;
-            GetLinkLabel1().AutoSize = true;
-            GetLinkLabel1().ImeMode = ImeMode.NoControl;
-            GetLinkLabel1().Location = new Point(138, 339);
-            GetLinkLabel1().Name = GetString58();
-            GetLinkLabel1().Size = new Size(356, 17);
-            GetLinkLabel1().TabIndex = 85;
-            GetLinkLabel1().TabStop = true;
-            GetLinkLabel1().Text = GetString59();
+            GetActivationTabPage().Controls.Add(GetWaitPanel());
+            GetActivationTabPage().Controls.Add(GetBtnActivation());
+            GetActivationTabPage().Controls.Add(GetSeparatorPanel());
+            GetActivationTabPage().Controls.Add(GetActIdLabel());
+            GetActivationTabPage().Controls.Add(GetEmailLabel());
+            GetActivationTabPage().Controls.Add(GetNameLabel());
+            GetActivationTabPage().Controls.Add(GetActivationCodeTextBox());
+            GetActivationTabPage().Controls.Add(GetTxtEmail());
+            GetActivationTabPage().Controls.Add(GetTxtName());
+            GetActivationTabPage().Location = new Point(4, 25);
+            GetActivationTabPage().Margin = new Padding(3, 4, 3, 4);
+            GetActivationTabPage().Name = GetString50();
+            GetActivationTabPage().Padding = new Padding(3, 4, 3, 4);
+            GetActivationTabPage().Size = new Size(624, 276);
+            GetActivationTabPage().TabIndex = 1;
+            GetActivationTabPage().Text = GetString51();
+            GetActivationTabPage().UseVisualStyleBackColor = true;
+            GetWaitPanel().BorderStyle = BorderStyle.FixedSingle;
+            GetWaitPanel().Controls.Add(GetWaitLabel());
+            GetWaitPanel().Controls.Add(GetWaitImageLabel());
+            GetWaitPanel().Location = new Point(211, 97);
+            GetWaitPanel().Margin = new Padding(3, 4, 3, 4);
+            GetWaitPanel().Name = GetString52();
+            GetWaitPanel().Size = new Size(200, 63);
+            GetWaitPanel().TabIndex = 81;
+            GetWaitPanel().Visible = false;
+            GetWaitLabel().AutoSize = true;
+            GetWaitLabel().BackColor = Color.Transparent;
+            GetWaitLabel().Font = new Font(GetString5(), 8.25f);
+            GetWaitLabel().ForeColor = Color.Black;
+            GetWaitLabel().ImeMode = ImeMode.NoControl;
+            GetWaitLabel().Location = new Point(57, 23);
+            GetWaitLabel().Margin = new Padding(2, 0, 2, 0);
+            GetWaitLabel().Name = GetString53();
+            GetWaitLabel().Size = new Size(94, 17);
+            GetWaitLabel().TabIndex = 60;
+            GetWaitLabel().Text = GetString54();
+            GetWaitImageLabel().BackColor = Color.White;
+            GetWaitImageLabel().BorderStyle = BorderStyle.FixedSingle;
+            GetWaitImageLabel().Image = (Image)resourceManager.GetObject(GetString55());
+            GetWaitImageLabel().ImeMode = ImeMode.NoControl;
+            GetWaitImageLabel().Location = new Point(3, 4);
+            GetWaitImageLabel().Margin = new Padding(3, 5, 3, 5);
+            GetWaitImageLabel().Name = GetString10();
+            GetWaitImageLabel().Size = new Size(45, 51);
+            GetWaitImageLabel().TabIndex = 59;
+            GetMachineIdTextBox().BorderStyle = BorderStyle.None;
+            GetMachineIdTextBox().Enabled = false;
+            GetMachineIdTextBox().Font = new Font(GetString1(), 9.75f, FontStyle.Bold);
+            GetMachineIdTextBox().Location = new Point(417, 15);
+            GetMachineIdTextBox().Margin = new Padding(3, 4, 3, 4);
+            GetMachineIdTextBox().Name = GetString56();
+            GetMachineIdTextBox().Size = new Size(223, 22);
+            GetMachineIdTextBox().TabIndex = 86;
+            GetMachineIdTextBox().TextAlign = HorizontalAlignment.Right;
+            GetTabControl().Controls.Add(GetActivationTabPage());
+            GetTabControl().Location = new Point(12, 13);
+            GetTabControl().Margin = new Padding(3, 4, 3, 4);
+            GetTabControl().Name = GetString57();
+            GetTabControl().SelectedIndex = 0;
+            GetTabControl().Size = new Size(632, 305);
+            GetTabControl().TabIndex = 84;
+            GetTabControl().TabStop = false;
+            GetWebsiteLinkLabel().AutoSize = true;
+            GetWebsiteLinkLabel().ImeMode = ImeMode.NoControl;
+            GetWebsiteLinkLabel().Location = new Point(138, 339);
+            GetWebsiteLinkLabel().Name = GetString58();
+            GetWebsiteLinkLabel().Size = new Size(356, 17);
+            GetWebsiteLinkLabel().TabIndex = 85;
+            GetWebsiteLinkLabel().TabStop = true;
+            GetWebsiteLinkLabel().Text = GetString59();
             AutoScaleDimensions = new SizeF(8f, 16f);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(653, 373);
-            Controls.Add(GetTextBox1());
-            Controls.Add(GetTabControl1());
-            Controls.Add(GetLinkLabel1());
+            Controls.Add(GetMachineIdTextBox());
+            Controls.Add(GetTabControl());
+            Controls.Add(GetWebsiteLinkLabel());
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
             MinimizeBox = false;
             Name = GetString60();
@@ -244,11 +244,11 @@ namespace Activation
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
             Text = GetString61();
-            GetTabPage2().ResumeLayout(false);
-            GetTabPage2().PerformLayout();
-            GetPanelOtp().ResumeLayout(false);
-            GetPanelOtp().PerformLayout();
-            GetTabControl1().ResumeLayout(false);
+            GetActivationTabPage().ResumeLayout(false);
+            GetActivationTabPage().PerformLayout();
+            GetWaitPanel().ResumeLayout(false);
+            GetWaitPanel().PerformLayout();
+            GetTabControl().ResumeLayout(false);
             ResumeLayout(false);
             PerformLayout();
         }
@@ -278,16 +278,16 @@ namespace Activation
         }
 
         [SpecialName]
-        private Panel GetPanel1()
+        private Panel GetSeparatorPanel()
         {
-            return _panel1;
+            return _separatorPanel;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
         [SpecialName]
-        private void SetPanel1(Panel value)
+        private void SetSeparatorPanel(Panel value)
         {
-            _panel1 = value;
+            _separatorPanel = value;
         }
 
         [SpecialName]
@@ -369,101 +369,101 @@ namespace Activation
         }
 
         [SpecialName]
-        private TabPage GetTabPage2()
+        private TabPage GetActivationTabPage()
         {
-            return _tabPage2;
+            return _activationTabPage;
         }
 
         [SpecialName]
         [MethodImpl(MethodImplOptions.Synchronized)]
-        private void SetTabPage2(TabPage value)
+        private void SetActivationTabPage(TabPage value)
         {
-            _tabPage2 = value;
+            _activationTabPage = value;
         }
 
         [SpecialName]
-        private Panel GetPanelOtp()
+        private Panel GetWaitPanel()
         {
-            return _panelOtp;
+            return _waitPanel;
         }
 
         [SpecialName]
         [MethodImpl(MethodImplOptions.Synchronized)]
-        private void SetPanelOtp(Panel value)
+        private void SetWaitPanel(Panel value)
         {
-            _panelOtp = value;
+            _waitPanel = value;
         }
 
         [SpecialName]
-        private Label GetLabel6()
+        private Label GetWaitLabel()
         {
-            return _label6;
-        }
-
-        [MethodImpl(MethodImplOptions.Synchronized)]
-        [SpecialName]
-        private void SetLabel6(Label value)
-        {
-            _label6 = value;
-        }
-
-        [SpecialName]
-        private Label GetLabel8()
-        {
-            return _label8;
+            return _waitLabel;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
         [SpecialName]
-        private void SetLabel8(Label value)
+        private void SetWaitLabel(Label value)
         {
-            _label8 = value;
+            _waitLabel = value;
         }
 
         [SpecialName]
-        private TextBox GetTextBox1()
+        private Label GetWaitImageLabel()
         {
-            return _textBox1;
-        }
-
-        [MethodImpl(MethodImplOptions.Synchronized)]
-        [SpecialName]
-        private void SetTextBox1(TextBox value)
-        {
-            _textBox1 = value;
-        }
-
-        [SpecialName]
-        private TabControl GetTabControl1()
-        {
-            return _tabControl1;
+            return _waitImageLabel;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
         [SpecialName]
-        private void SetTabControl1(TabControl value)
+        private void SetWaitImageLabel(Label value)
         {
-            _tabControl1 = value;
+            _waitImageLabel = value;
         }
 
         [SpecialName]
-        private LinkLabel GetLinkLabel1()
+        private TextBox GetMachineIdTextBox()
         {
-            return _linkLabel1;
+            return _machineIdTextBox;
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
         [SpecialName]
-        private void SetLinkLabel1(LinkLabel value)
+        private void SetMachineIdTextBox(TextBox value)
         {
-            LinkLabelLinkClickedEventHandler linkLabelLinkClickedEventHandler = new LinkLabelLinkClickedEventHandler(LinkLabel1_LinkClicked);
-            LinkLabel linkLabel = _linkLabel1;
+            _machineIdTextBox = value;
+        }
+
+        [SpecialName]
+        private TabControl GetTabControl()
+        {
+            return _tabControl;
+        }
+
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        [SpecialName]
+        private void SetTabControl(TabControl value)
+        {
+            _tabControl = value;
+        }
+
+        [SpecialName]
+        private LinkLabel GetWebsiteLinkLabel()
+        {
+            return _websiteLinkLabel;
+        }
+
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        [SpecialName]
+        private void SetWebsiteLinkLabel(LinkLabel value)
+        {
+            LinkLabelLinkClickedEventHandler linkLabelLinkClickedEventHandler = new LinkLabelLinkClickedEventHandler(WebsiteLinkLabel_LinkClicked);
+            LinkLabel linkLabel = _websiteLinkLabel;
             if (linkLabel != null)
             {
                 linkLabel.LinkClicked -= linkLabelLinkClickedEventHandler;
             }
-            _linkLabel1 = value;
-            linkLabel = _linkLabel1;
+            _websiteLinkLabel = value;
+            linkLabel = _websiteLinkLabel;
             if (linkLabel != null)
             {
                 linkLabel.LinkClicked += linkLabelLinkClickedEventHandler;
@@ -487,19 +487,19 @@ namespace Activation
                     GetTxtEmail().Text = registryKey.GetValue(GetString63()).ToString();
                     if (AppConfig.IsActivated)
                     {
-                        GetTabPage2().Text = GetString64() + AppConfig.ProductName;
+                        GetActivationTabPage().Text = GetString64() + AppConfig.ProductName;
                         GetActivationCodeTextBox().Text = AppConfig.ActivationKey;
                         GetActivationCodeTextBox().Enabled = false;
                         GetBtnActivation().Enabled = false;
                     }
                     else
                     {
-                        GetTabPage2().Text = GetString64() + AppConfig.ProductName;
+                        GetActivationTabPage().Text = GetString64() + AppConfig.ProductName;
                         GetActivationCodeTextBox().Enabled = true;
                         GetBtnActivation().Enabled = true;
-                        GetLinkLabel1().Visible = false;
+                        GetWebsiteLinkLabel().Visible = false;
                     }
-                    GetTextBox1().Text = GetString65() + AppConfig.HddId;
+                    GetMachineIdTextBox().Text = GetString65() + AppConfig.HddId;
                     GetTxtName().Text = registryKey.GetValue(GetString66()).ToString();
                 }
             }
@@ -556,7 +556,7 @@ namespace Activation
         private void BtnActivation_Click(object sender, EventArgs e)
         {
             string responseText = GetString35();
-            GetPanelOtp().Visible = true;
+            GetWaitPanel().Visible = true;
             GetBtnActivation().Enabled = false;
             ThreadStart threadStart = () =>
             {
@@ -565,7 +565,7 @@ namespace Activation
                 {
                     new Func<object>(() =>
                     {
-                        GetPanelOtp().Visible = false;
+                        GetWaitPanel().Visible = false;
                         GetBtnActivation().Enabled = true;
                         if (responseText.Contains(GetString98()))
                         {
@@ -617,7 +617,7 @@ namespace Activation
             }.Start();
         }
 
-        private void LinkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void WebsiteLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             Process.Start(AppConfig.WebsiteUrl);
         }

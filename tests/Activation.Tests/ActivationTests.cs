@@ -68,7 +68,7 @@ namespace Activation.Tests
                     form.Show();
                     Get<TextBox>(form, "_activationCodeTextBox").Text = "KEY-1234";
                     Get<Button>(form, "_btnActivation").PerformClick();
-                    Assert.True(Get<Panel>(form, "_panelOtp").Visible);
+                    Assert.True(Get<Panel>(form, "_waitPanel").Visible);
                     List<string> shown = new List<string>();
                     PumpUntil(() => posted.IsCompleted, shown);
 
@@ -87,7 +87,7 @@ namespace Activation.Tests
                     Answer(posted.Result, "{\"Status\": \"Refused\", \"Data\": \"Refused by the test\"}");
                     PumpUntil(() => shown.Count > 0, shown);
                     Assert.Equal(new[] { "Refused by the test" }, shown);
-                    Assert.False(Get<Panel>(form, "_panelOtp").Visible);
+                    Assert.False(Get<Panel>(form, "_waitPanel").Visible);
                     form.Close();
                 }
             }
@@ -109,7 +109,7 @@ namespace Activation.Tests
                     form.Show();
                     Assert.Equal(saved == 1 ? "Test User" : "", Get<TextBox>(form, "_txtName").Text);
                     Assert.Equal(saved == 1 ? "user@example.test" : "", Get<TextBox>(form, "_txtEmail").Text);
-                    Assert.Equal(saved == 1 ? StringTable.GetString65() + AppConfig.HddId : "", Get<TextBox>(form, "_textBox1").Text);
+                    Assert.Equal(saved == 1 ? StringTable.GetString65() + AppConfig.HddId : "", Get<TextBox>(form, "_machineIdTextBox").Text);
                     form.Close();
                     SaveRegistration("Test User", "user@example.test");
                 }
