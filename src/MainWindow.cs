@@ -23,7 +23,7 @@ namespace Activation
 
 		private void BtnActivation_Click(object sender, EventArgs e)
 		{
-			MyServices.Forms.GetAboutForm().ShowDialog(this);
+			MyServices.Forms.GetActivationForm().ShowDialog(this);
 		}
 	}
 }

@@ -162,7 +162,7 @@ namespace Activation
 			}
 
 			[SpecialName, DebuggerHidden]
-			public ActivationForm GetAboutForm()
+			public ActivationForm GetActivationForm()
 			{
 				this.activationForm = CreateInstance<ActivationForm>(this.activationForm);
 				return this.activationForm;
@@ -215,7 +215,7 @@ namespace Activation
 				}
 			}
 			[DebuggerHidden, SpecialName]
-			public void SetAboutForm(ActivationForm value)
+			public void SetActivationForm(ActivationForm value)
 			{
 				if (value != this.activationForm)
 				{

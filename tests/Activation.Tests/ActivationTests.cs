@@ -64,7 +64,7 @@ namespace Activation.Tests
                     server.Prefixes.Add(StringTable.GetString1065() + AppConfig.ServerAddress + StringTable.GetString1066());
                     server.Start();
                     Task<HttpListenerContext> posted = server.GetContextAsync();
-                    ActivationForm form = MyServices.Forms.GetAboutForm();
+                    ActivationForm form = MyServices.Forms.GetActivationForm();
                     form.Show();
                     Get<TextBox>(form, "_activationCodeTextBox").Text = "KEY-1234";
                     Get<Button>(form, "_btnActivation").PerformClick();
@@ -105,7 +105,7 @@ namespace Activation.Tests
             {
                 for (int saved = 0; saved < 2; saved++)
                 {
-                    ActivationForm form = MyServices.Forms.GetAboutForm();
+                    ActivationForm form = MyServices.Forms.GetActivationForm();
                     form.Show();
                     Assert.Equal(saved == 1 ? "Test User" : "", Get<TextBox>(form, "_txtName").Text);
                     Assert.Equal(saved == 1 ? "user@example.test" : "", Get<TextBox>(form, "_txtEmail").Text);

@@ -43,7 +43,7 @@ namespace Activation.Tests
                 Get<Button>(main, "_btnActivation").PerformClick();
             }
             Assert.True(modal);
-            MyServices.Forms.SetAboutForm(null);
+            MyServices.Forms.SetActivationForm(null);
             main.Close();
         }
 
