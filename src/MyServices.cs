@@ -35,7 +35,6 @@ namespace Activation
 		[EditorBrowsable(EditorBrowsableState.Never), ComVisible(false)]
 		internal sealed class ThreadInstance<T> where T: new()
 		{
-			// Fields
 			[ThreadStatic]
 			private static T instance;
 
@@ -63,7 +62,6 @@ namespace Activation
 		internal sealed partial class OpenForms
 		{
 
-			// Fields
 			[ThreadStatic]
 			private static Hashtable formsBeingCreated;
 			[EditorBrowsable(EditorBrowsableState.Never)]
@@ -150,7 +148,6 @@ namespace Activation
 			}
 
 
-			// Properties
 			[SpecialName, DebuggerHidden]
 			public SplashScreen GetSplashForm()
 			{
@@ -367,7 +364,6 @@ namespace Activation
 		}
 
 
-		// Fields
 		private static readonly ThreadInstance<Computer> computerInstance = new ThreadInstance<Computer>();
 		/// <summary>
 		/// Each service below is resolved through ThreadInstance, so My.Application, My.Forms and
@@ -383,7 +379,6 @@ namespace Activation
 		private static readonly ThreadInstance<WebServiceHost> webServicesInstance = new ThreadInstance<WebServiceHost>();
 
 
-		// Properties
 		[HelpKeyword("My.Computer")]
 		internal static Computer Computer
 		{
