@@ -7,16 +7,10 @@ namespace Activation
     {
         public DigitTextBox()
         {
-            // Each handler is attached twice, so every event runs its handler twice; the handlers
-            // only set flags, so the repeat leaves the same end state.
             MouseDown += DigitTextBox_MouseDown;
             MouseUp += DigitTextBox_MouseUp;
             KeyDown += DigitTextBox_KeyDown;
             KeyPress += DigitTextBox_KeyPress;
-            KeyDown += DigitTextBox_KeyDown;
-            MouseDown += DigitTextBox_MouseDown;
-            KeyPress += DigitTextBox_KeyPress;
-            MouseUp += DigitTextBox_MouseUp;
         }
 
         private void DigitTextBox_MouseDown(object sender, MouseEventArgs e)
@@ -37,7 +31,7 @@ namespace Activation
 
         private void DigitTextBox_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 45)
+            if (e.KeyValue == (int)Keys.Insert)
             {
                 e.Handled = true;
             }

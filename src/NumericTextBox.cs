@@ -17,8 +17,7 @@ namespace Activation
 
 		private void NumericTextBox_MouseDown(object sender, MouseEventArgs e)
 		{
-			bool flag = e.Button == MouseButtons.Right;
-			if (flag)
+			if (e.Button == MouseButtons.Right)
 			{
 				this.ReadOnly = true;
 			}
@@ -31,8 +30,7 @@ namespace Activation
 
 		private void NumericTextBox_KeyDown(object sender, KeyEventArgs e)
 		{
-			bool flag = e.KeyValue == 45;
-			if (flag)
+			if (e.KeyValue == (int)Keys.Insert)
 			{
 				e.Handled = true;
 			}
@@ -40,9 +38,8 @@ namespace Activation
 
 		private void NumericTextBox_KeyPress(object sender, KeyPressEventArgs e)
 		{
-			int num = Convert.ToInt32(e.KeyChar);
-			bool flag = !(char.IsDigit(e.KeyChar) | char.IsControl(e.KeyChar) | (Operators.CompareString(Conversions.ToString(e.KeyChar), StringTable.GetString68(), false) == 0 & !this.Text.Contains(StringTable.GetString68()))) || num == 22;
-			if (flag)
+			int asciiCode = Convert.ToInt32(e.KeyChar);
+			if (!(char.IsDigit(e.KeyChar) | char.IsControl(e.KeyChar) | (Operators.CompareString(Conversions.ToString(e.KeyChar), StringTable.GetString68(), false) == 0 & !this.Text.Contains(StringTable.GetString68()))) || asciiCode == 22)
 			{
 				e.Handled = true;
 			}
