@@ -6,21 +6,17 @@ namespace Activation
 	{
 		internal static uint ComputeHash(string text)
 		{
-			uint num = 2166136261u;
-			bool flag = text != null;
-			if (flag)
+			uint hash = 2166136261u;
+			if (text != null)
 			{
-				int num2 = 0;
-				while (num2 < text.Length)
+				int index = 0;
+				while (index < text.Length)
 				{
-					num = ((uint)text[num2] ^ num) * 16777619u;
-					checked
-					{
-						num2++;
-					}
+					hash = ((uint)text[index] ^ hash) * 16777619u;
+					index++;
 				}
 			}
-			return num;
+			return hash;
 		}
 	}
 }

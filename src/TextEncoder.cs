@@ -11,57 +11,41 @@ namespace Activation
 		internal string Encode(string text)
 		{
 			string result = StringTable.GetString35();
-			bool flag = text == null | Operators.CompareString(text, StringTable.GetString35(), false) == 0;
-			string result2;
-			if (flag)
+			if (text == null | Operators.CompareString(text, StringTable.GetString35(), false) == 0)
 			{
-				result2 = result;
+				return result;
 			}
-			else
+			text = text.Trim();
+			char[] array = text.ToCharArray();
+			int length = array.Length;
+			for (int i = 0; i < length; i++)
 			{
-				text = text.Trim();
-				char[] array = text.ToCharArray();
-				int num2 = 0;
-				int num3 = array.Length;
-				for (int i = 0; i < num3; i++)
-				{
-					num2 = (int)array[i];
-					num2 = checked(num2 + num2 * num3);
-					array[i] = Strings.ChrW(num2);
-				}
-				result = new string(array);
-				array = null;
-				result2 = result;
+				int code = array[i];
+				code = checked(code + code * length);
+				array[i] = Strings.ChrW(code);
 			}
-			return result2;
+			result = new string(array);
+			return result;
 		}
 
 		internal string Decode(string text)
 		{
 			string result = StringTable.GetString35();
-			bool flag = text == null | Operators.CompareString(text, StringTable.GetString35(), false) == 0;
-			string result2;
-			if (flag)
+			if (text == null | Operators.CompareString(text, StringTable.GetString35(), false) == 0)
 			{
-				result2 = result;
+				return result;
 			}
-			else
+			text = text.Trim();
+			char[] array = text.ToCharArray();
+			int length = array.Length;
+			for (int i = 0; i < length; i++)
 			{
-				text = text.Trim();
-				char[] array = text.ToCharArray();
-				int num2 = 0;
-				int num3 = array.Length;
-				for (int i = 0; i < num3; i++)
-				{
-					num2 = (int)array[i];
-					num2 = (int)Math.Round((double)num2 / ((double)num3 + 1.0));
-					array[i] = Strings.ChrW(num2);
-				}
-				result = new string(array);
-				array = null;
-				result2 = result;
+				int code = array[i];
+				code = (int)Math.Round((double)code / ((double)length + 1.0));
+				array[i] = Strings.ChrW(code);
 			}
-			return result2;
+			result = new string(array);
+			return result;
 		}
 	}
 }
