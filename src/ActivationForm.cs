@@ -482,7 +482,7 @@ namespace Activation
                 {
                     registryKey = registryKey.OpenSubKey(GetString62());
                 }
-                if ((registryKey != null))
+                if (registryKey != null)
                 {
                     GetTxtEmail().Text = registryKey.GetValue(GetString63()).ToString();
                     if (AppConfig.IsActivated)
@@ -517,26 +517,26 @@ namespace Activation
         private void SaveRegistration()
         {
             RegistryKey registryKey = null;
-            RegistryKey registryKey2 = null;
+            RegistryKey registrationKey = null;
             try
             {
                 registryKey = RegistryHelper.OpenRegistryKey();
                 if (registryKey != null)
                 {
-                    registryKey2 = registryKey.OpenSubKey(GetString62(), true);
+                    registrationKey = registryKey.OpenSubKey(GetString62(), true);
                 }
-                if (registryKey2 == null)
+                if (registrationKey == null)
                 {
-                    registryKey2 = registryKey.CreateSubKey(GetString62());
+                    registrationKey = registryKey.CreateSubKey(GetString62());
                 }
-                registryKey = registryKey2;
+                registryKey = registrationKey;
                 registryKey?.SetValue(GetString66(), GetTxtName().Text);
                 registryKey?.SetValue(GetString63(), GetTxtEmail().Text);
             }
             finally
             {
                 registryKey?.Close();
-                registryKey2?.Close();
+                registrationKey?.Close();
             }
         }
 
@@ -549,8 +549,7 @@ namespace Activation
             request.HddID = AppConfig.HddId;
             request.MacID = AppConfig.MacId;
             request.ProcID = AppConfig.ProcId;
-            WebHelper.KeyValidationRequest payload = request;
-            return WebHelper.PostJson(GetString67(), payload);
+            return WebHelper.PostJson(GetString67(), request);
         }
 
         private void BtnActivation_Click(object sender, EventArgs e)
@@ -563,52 +562,46 @@ namespace Activation
                 responseText = ValidateKey();
                 GetTxtEmail().Invoke(new MethodInvoker(() =>
                 {
-                    new Func<object>(() =>
+                    GetWaitPanel().Visible = false;
+                    GetBtnActivation().Enabled = true;
+                    if (responseText.Contains(GetString98()))
                     {
-                        GetWaitPanel().Visible = false;
-                        GetBtnActivation().Enabled = true;
-                        if (responseText.Contains(GetString98()))
+                        MessageBox.Show(GetString99());
+                        return;
+                    }
+                    if (responseText.Contains(GetString101()))
+                    {
+                        SaveRegistration();
+                        Close();
+                    }
+                    else
+                    {
+                        try
                         {
-                            MessageBox.Show(GetString99());
-                            return null;
-                        }
-                        if (responseText.Contains(GetString101()))
-                        {
-                            SaveRegistration();
-                            Close();
-                        }
-                        else
-                        {
-                            try
+                            WebHelper.ServerResponse response = JsonConvert.DeserializeObject<WebHelper.ServerResponse>(responseText);
+                            if (response != null)
                             {
-                                WebHelper.ServerResponse response = new WebHelper.ServerResponse();
-                                response = (JsonConvert.DeserializeObject<WebHelper.ServerResponse>(responseText));
-                                if ((response != null))
-                                {
-                                    MessageBox.Show(response.Data);
-                                }
-                                else
-                                {
-                                    MessageBox.Show(GetString100());
-                                }
+                                MessageBox.Show(response.Data);
                             }
-                            catch (Exception ex)
+                            else
                             {
-                                ProjectData.SetProjectError(ex);
-                                Exception ex2 = ex;
-                                if (string.IsNullOrEmpty(responseText))
-                                {
-                                    MessageBox.Show(GetString104() + ex2.Message);
-                                }
-                                else
-                                {
-                                    MessageBox.Show(GetString104() + responseText);
-                                }
-                                ProjectData.ClearProjectError();
+                                MessageBox.Show(GetString100());
                             }
                         }
-                        return null;
-                    }).Invoke();
+                        catch (Exception ex)
+                        {
+                            ProjectData.SetProjectError(ex);
+                            if (string.IsNullOrEmpty(responseText))
+                            {
+                                MessageBox.Show(GetString104() + ex.Message);
+                            }
+                            else
+                            {
+                                MessageBox.Show(GetString104() + responseText);
+                            }
+                            ProjectData.ClearProjectError();
+                        }
+                    }
                 }));
             };
             new Thread(threadStart)

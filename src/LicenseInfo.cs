@@ -12,14 +12,12 @@ namespace Activation
 			this.cpuId = StringTable.GetString35();
 			this.diskSerial = StringTable.GetString35();
 			this.macAddress = StringTable.GetString35();
-			this.licenseCode = StringTable.GetString35();
 			this.defaultId = StringTable.GetString1076();
 			this.licenseCode = licenseCode;
 			HardwareInfo hardware = new HardwareInfo();
 			hardware.ReadCpuAndBiosIds(ref this.cpuId, ref this.biosSerial);
 			hardware.ReadDiskSerial(ref this.diskSerial);
 			hardware.ReadMacAddress(ref this.macAddress);
-			hardware = null;
 		}
 
 		internal string ActiveId()
@@ -27,7 +25,7 @@ namespace Activation
 			string result;
 			if (this.licenseCode.Length < 6)
 			{
-				result = Conversions.ToString(this.defaultId);
+				result = this.defaultId;
 			}
 			else
 			{
@@ -79,6 +77,6 @@ namespace Activation
 
 		private string licenseCode;
 
-		private object defaultId;
+		private string defaultId;
 	}
 }

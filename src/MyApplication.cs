@@ -32,13 +32,7 @@ namespace Activation
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		internal static void Main(string[] args)
 		{
-			try
-			{
-				System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(UseCompatibleTextRendering);
-			}
-			finally
-			{
-			}
+			System.Windows.Forms.Application.SetCompatibleTextRenderingDefault(UseCompatibleTextRendering);
 			MyServices.Application.Run(args);
 		}
 
@@ -64,8 +58,7 @@ namespace Activation
 			catch (Exception exception)
 			{
 				ProjectData.SetProjectError(exception);
-				Exception exception2 = exception;
-				Interaction.MsgBox(exception2.Message, MsgBoxStyle.OkOnly, null);
+				Interaction.MsgBox(exception.Message, MsgBoxStyle.OkOnly, null);
 				ProjectData.ClearProjectError();
 			}
 		}

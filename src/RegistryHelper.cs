@@ -7,7 +7,7 @@ namespace Activation
 		internal static RegistryKey OpenRegistryKey()
 		{
 			RegistryKey registryKey = Registry.CurrentUser;
-			object obj = null;
+			RegistryKey subKey = null;
 			RegistryKey result;
 			try
 			{
@@ -18,41 +18,37 @@ namespace Activation
 				}
 				else
 				{
-					obj = registryKey.OpenSubKey(AppConfig.CompanyName, true);
-					if (obj == null)
+					subKey = registryKey.OpenSubKey(AppConfig.CompanyName, true);
+					if (subKey == null)
 					{
-						obj = registryKey.CreateSubKey(AppConfig.CompanyName);
+						subKey = registryKey.CreateSubKey(AppConfig.CompanyName);
 					}
-					if (obj == null)
+					if (subKey == null)
 					{
 						result = null;
 					}
 					else
 					{
-						registryKey = (RegistryKey)obj;
-						obj = registryKey.OpenSubKey(AppConfig.ProductName, true);
-						if (obj == null)
+						registryKey = subKey;
+						subKey = registryKey.OpenSubKey(AppConfig.ProductName, true);
+						if (subKey == null)
 						{
-							obj = registryKey.CreateSubKey(AppConfig.ProductName);
+							subKey = registryKey.CreateSubKey(AppConfig.ProductName);
 						}
-						if (obj == null)
+						if (subKey == null)
 						{
 							result = null;
 						}
 						else
 						{
-							result = (RegistryKey)obj;
+							result = subKey;
 						}
 					}
 				}
 			}
 			finally
 			{
-				RegistryKey registryKey2 = registryKey;
-				if (registryKey2 != null)
-				{
-					registryKey2.Close();
-				}
+				registryKey?.Close();
 			}
 			return result;
 		}

@@ -3,7 +3,6 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
-using System.Runtime.CompilerServices;
 
 namespace Activation
 {
@@ -20,15 +19,13 @@ namespace Activation
 					webClient.Headers.Add(StringTable.GetString1067(), StringTable.GetString1068());
 					webClient.Headers.Add(StringTable.GetString1069(), AppConfig.RequestHeaderValue);
 					webClient.Headers[HttpRequestHeader.ContentType] = StringTable.GetString1070();
-					string value = JsonConvert.SerializeObject(RuntimeHelpers.GetObjectValue(payload));
-					string str = webClient.UploadString(url, value);
-					result = str;
+					string value = JsonConvert.SerializeObject(payload);
+					result = webClient.UploadString(url, value);
 				}
 			}
 			catch (Exception ex)
 			{
-				Exception ex2 = ex;
-				result = StringTable.GetString1071() + "\"" + StringTable.GetString1072() + "\"" + StringTable.GetString950() + "\"" + StringTable.GetString1073() + "\"" + StringTable.GetLiteral776() + "\"" + StringTable.GetString1074() + "\"" + StringTable.GetString950() + "\"" + ex2.ToString() + "\"" + StringTable.GetString1075();
+				result = StringTable.GetString1071() + "\"" + StringTable.GetString1072() + "\"" + StringTable.GetString950() + "\"" + StringTable.GetString1073() + "\"" + StringTable.GetLiteral776() + "\"" + StringTable.GetString1074() + "\"" + StringTable.GetString950() + "\"" + ex.ToString() + "\"" + StringTable.GetString1075();
 			}
 			return result;
 		}
@@ -46,8 +43,7 @@ namespace Activation
 			}
 			catch (Exception ex)
 			{
-				Exception ex2 = ex;
-				WebHelper.responseText = ex2.Message;
+				WebHelper.responseText = ex.Message;
 			}
 		}
 
